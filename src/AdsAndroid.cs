@@ -37,6 +37,9 @@ public class AdsAndroid : AdsInterface
 	
 		public void ShowInterstitialAds()
 		{
+				if (currentActivity != null) {
+						currentActivity.Call ("internalShowInterstitial");
+				}
 		}
 	
 		public void ShowRewardVideoAds()

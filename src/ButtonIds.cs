@@ -29,8 +29,10 @@ public class ButtonIds
 			init = true;
 		}
 		int value = -1;
-		// TryGetValue sets 0 when the name is missing, not -1.
-		buttonDict.TryGetValue(buttonName, out value);
+		if (!buttonDict.TryGetValue(buttonName, out value))
+		{
+			return -1;
+		}
 		return value;
 	}
 

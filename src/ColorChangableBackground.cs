@@ -20,12 +20,10 @@ public class ColorChangableBackground : MonoBehaviour
 			return;
 		}
 
-		// Colours are driven only when this script had to assign the shader; a material already
-		// using it is left static.
 		if (r.sharedMaterial.shader.name != shaderName) {
 			r.sharedMaterial.shader = Shader.Find(shaderName);
-			isColorChangeShader = true;
 		}
+		isColorChangeShader = true;
 	}
 
 	void LateUpdate() { 

@@ -49,10 +49,9 @@ namespace UnityEngine
 	{
 		public bool enableEmission = true;
 		public float time;
-		public bool isPlaying;
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { }
 	}
 

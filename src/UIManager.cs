@@ -193,8 +193,8 @@ public class UIManager : MonoBehaviour, OnButtonClickListener
 				GameHelper.SetActive (faceAnimator, true);
 				faceAnimator.animation ["rotate"].wrapMode = WrapMode.PingPong;
 				faceAnimator.animation.Play ("rotate");
-				// Each call schedules its own HideFace, so an earlier, shorter call can hide the
-				// face while a later one is still playing.
+				// A new call replaces the pending HideFace, so the face shows for the latest time.
+				this.CancelInvoke ("HideFace");
 				this.Invoke ("HideFace", time);
 		}
 		

@@ -162,6 +162,8 @@ namespace UnityEngine
 		public void StartCoroutine(IEnumerator routine) { Engine.Step(new Engine.Routine { owner = this, body = routine }); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add((this, methodName, Time.time + time)); }
+
+		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(call => call.owner == this && call.method == methodName); }
 	}
 
 	public class Transform : Component

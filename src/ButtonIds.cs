@@ -24,7 +24,7 @@ public class ButtonIds
 			// Builds the lookup on first use; a repeated name would throw on Add.
 			for (int i = 0; i < buttonNames.Length; i++)
 			{
-				buttonDict.Add(buttonNames[i], i + 100);
+				buttonDict.Add(buttonNames[i], i + BUTTON_INDEX_BASE);
 			}
 			init = true;
 		}
@@ -38,7 +38,7 @@ public class ButtonIds
 
 	public static string GetButtonName(int buttonIndex)
 	{
-		buttonIndex -= 100;
+		buttonIndex -= BUTTON_INDEX_BASE;
 		if (buttonIndex < 0 || buttonIndex >= buttonNames.Length)
 		{
 			return null;

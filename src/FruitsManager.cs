@@ -21,8 +21,8 @@ public class FruitsManager : Singleton<FruitsManager> {
 	/// </summary>
 	private Vector3 stackPosition = new Vector3(-9999, -9999, -9999);
 	private ObjectPool[] penPooling = new ObjectPool[POOL_PEN_LENGTH];
-	private ObjectPool[] applePooling = new ObjectPool[POOL_PEN_LENGTH];
-	private ObjectPool[] pinapplePooling = new ObjectPool[POOL_PEN_LENGTH];
+	private ObjectPool[] applePooling = new ObjectPool[POOL_FRUITS_LENGTH];
+	private ObjectPool[] pinapplePooling = new ObjectPool[POOL_FRUITS_LENGTH];
 
 	protected override void Awake() {
 		base.Awake ();
@@ -36,7 +36,7 @@ public class FruitsManager : Singleton<FruitsManager> {
 			penPooling[i] = script;
 			penPooling[i].isUsing = false;
 		}
-		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
+		for (int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 			GameObject obj = Instantiate (applePrefab, stackPosition, Quaternion.identity) as GameObject;
 			obj.name = applePrefab.name + i;
 			ObjectPool script = obj.GetComponent<ObjectPool>();
@@ -44,7 +44,7 @@ public class FruitsManager : Singleton<FruitsManager> {
 			applePooling[i] = script;
 			applePooling[i].isUsing = false;
 		}
-		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
+		for (int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 			GameObject obj = Instantiate (pinapplePrefab, stackPosition, Quaternion.identity) as GameObject;
 			obj.name = pinapplePrefab.name + i;
 			ObjectPool script = obj.GetComponent<ObjectPool>();
@@ -62,10 +62,10 @@ public class FruitsManager : Singleton<FruitsManager> {
 		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
 			(penPooling[i] as PenMove).SetHeightLimit(height);
 		}
-		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
+		for (int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 			(applePooling[i] as AppleMove).SetHeightLimit(height, width);
 		}
-		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
+		for (int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 			(pinapplePooling[i] as AppleMove).SetHeightLimit(height, width);
 		}
 	}
@@ -82,13 +82,13 @@ public class FruitsManager : Singleton<FruitsManager> {
 				}
 			}
 		} else if (type == ObjectType.APPLE) {
-			for(int i = 0; i < POOL_PEN_LENGTH; i++) {
+			for(int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 				if (!applePooling[i].isUsing){
 					return applePooling[i];
 				}
 			}
 		} else if (type == ObjectType.PINAPPLE) {
-			for(int i = 0; i < POOL_PEN_LENGTH; i++) {
+			for(int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 				if (!pinapplePooling[i].isUsing){
 					return pinapplePooling[i];
 				}
@@ -101,10 +101,10 @@ public class FruitsManager : Singleton<FruitsManager> {
 		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
 			penPooling[i].DisableSelf();
 		}
-		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
+		for (int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 			applePooling[i].DisableSelf();
 		}
-		for (int i = 0; i < POOL_PEN_LENGTH; i++) {
+		for (int i = 0; i < POOL_FRUITS_LENGTH; i++) {
 			pinapplePooling[i].DisableSelf();
 		}
 	}

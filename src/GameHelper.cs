@@ -146,12 +146,12 @@ public class GameHelper {
 	/// <summary>
 	/// The overloads do nothing when the target or its ButtonClickListener is missing.
 	/// </summary>
-	public static void InitButtonClickListener(MonoBehaviour xx, int buttonId, OnButtonClickListener listener)
+	public static void InitButtonClickListener(MonoBehaviour script, int buttonId, OnButtonClickListener listener)
 	{
-		if (xx == null) {
+		if (script == null) {
 			return;
 		}
-		InitButtonClickListener (xx.gameObject, buttonId, listener);
+		InitButtonClickListener (script.gameObject, buttonId, listener);
 	}
 	
 	public static void InitButtonClickListener(GameObject go, int buttonId, OnButtonClickListener listener)
@@ -205,17 +205,17 @@ public class GameHelper {
 		if (go == null) {
 			return;
 		}
-		UIButton clickListener = go.GetComponent<UIButton> ();
-		if (clickListener == null) {
+		UIButton button = go.GetComponent<UIButton> ();
+		if (button == null) {
 			return;
 		}
 
 		if (!enabled) {
-			clickListener.state = UIButtonColor.State.Disabled;
-			clickListener.enabled = false;
+			button.state = UIButtonColor.State.Disabled;
+			button.enabled = false;
 		} else {
-			clickListener.state = UIButtonColor.State.Normal;
-			clickListener.enabled = true;
+			button.state = UIButtonColor.State.Normal;
+			button.enabled = true;
 		}
 	}
 

@@ -20,7 +20,7 @@ public class GameScene : Singleton<GameScene> {
 	/// <summary>
 	/// Bit flags of fruit kinds hit since the last combo: 1 apple, 2 pinapple, 3 both.
 	/// </summary>
-	private int xcount = 0;
+	private int hitKindFlags = 0;
 	private int appleCount = 0;
 	private int pinappleCount = 0;
 	private float nextSoundTime;
@@ -51,7 +51,7 @@ public class GameScene : Singleton<GameScene> {
 		fruitsManager.DisableAll ();
 		fruitsCount = 0;
 		score = 0;
-		xcount = 0;
+		hitKindFlags = 0;
 		appleCount = 0;
 		pinappleCount = 0;
 		// Score 0 without animation makes the UI show the tips and title again.
@@ -137,14 +137,14 @@ public class GameScene : Singleton<GameScene> {
 		Singleton<SoundManager>.Instance.PlaySound (SoundIds.SOUND_SHOOT_OK);
 		
 		if (fruitsType == ObjectType.APPLE) {
-			this.xcount |= 1;
+			hitKindFlags |= 1;
 			appleCount++;
 			score += 2;
 			if (obj != null) {
 				obj.renderer.sharedMaterial = particleMaterials[0];
 			}
 		} else if (fruitsType == ObjectType.PINAPPLE) {
-			this.xcount |= 2;
+			hitKindFlags |= 2;
 			pinappleCount++;
 			score += 2;
 			if (obj != null) {
@@ -156,18 +156,18 @@ public class GameScene : Singleton<GameScene> {
 		
 		// Combo sound and face play only once the previous cooldown has run out.
 		if (Time.realtimeSinceStartup > nextSoundTime) {
-			if (xcount == 1) {
+			if (hitKindFlags == 1) {
 				Singleton<SoundManager>.Instance.PlaySound (SoundIds.SOUND_APPLE);
 				nextSoundTime = Time.realtimeSinceStartup + 1.5f;
 				uiManager.ShowFaceAnimation(1.0f);
-			} else if (xcount == 2) {
+			} else if (hitKindFlags == 2) {
 				Singleton<SoundManager>.Instance.PlaySound (SoundIds.SOUND_PINAPPLE);
 				nextSoundTime = Time.realtimeSinceStartup + 1.5f;
 				uiManager.ShowFaceAnimation(1.0f);
-			} else if (xcount == 3) {
+			} else if (hitKindFlags == 3) {
 				// The combo needs both kinds and a repeat of one, e.g. apple, pinapple, apple.
 				if(appleCount > 1 || pinappleCount>1){
-					xcount = 0;
+					hitKindFlags = 0;
 					appleCount=0;
 					pinappleCount=0;
 					Singleton<SoundManager>.Instance.PlaySound (SoundIds.SOUND_PPAP);

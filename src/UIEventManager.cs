@@ -2,23 +2,23 @@ using UnityEngine;
 
 public class UIEventManager : Singleton<UIEventManager>
 {
-	public delegate void XEventListener(string name, int id);
+	public delegate void EventListener(string name, int id);
 
-	private event XEventListener xEventListeners;
+	private event EventListener eventListeners;
 
 	protected override void Awake()
 	{
 		base.Awake();
 	}
 
-	public void RegisterListener(XEventListener action)
+	public void RegisterListener(EventListener action)
 	{
-		xEventListeners += action;
+		eventListeners += action;
 	}
 
-	public void UnRegisterListener(XEventListener action)
+	public void UnRegisterListener(EventListener action)
 	{
-		xEventListeners -= action;
+		eventListeners -= action;
 	}
 
 	/// <summary>
@@ -26,9 +26,9 @@ public class UIEventManager : Singleton<UIEventManager>
 	/// </summary>
 	public void HandleEvent(string eventName, int id)
 	{
-		if (this.xEventListeners != null)
+		if (this.eventListeners != null)
 		{
-			this.xEventListeners(eventName, id);
+			this.eventListeners(eventName, id);
 		}
 		if (Singleton<UIStateManager>.Instance != null)
 		{

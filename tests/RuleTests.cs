@@ -110,7 +110,7 @@ public class RuleTests : SceneTest
 	{
 		log.Clear();
 		UIEventManager events = Singleton<UIEventManager>.Instance;
-		UIEventManager.XEventListener listener = (name, id) => log.Add("listener " + name + id);
+		UIEventManager.EventListener listener = (name, id) => log.Add("listener " + name + id);
 		events.RegisterListener(listener);
 		Singleton<UIStateManager>.Instance.ChangeState(new GameObject("game").AddComponent<CoroutineScreen>(), false);
 		events.HandleEvent("play", 1);

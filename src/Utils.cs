@@ -33,20 +33,20 @@ public class Utils
 	public static string FormatTimeWithHour(long time)
 	{
 		// 3725 seconds gives "01:02:05"; the hours are not wrapped at 24.
-		long num = time / 3600;
+		long hours = time / 3600;
 		time %= 3600;
-		long num2 = time / 60;
-		long num3 = time % 60;
-		return string.Format("{0:D2}", num) + ":" + string.Format("{0:D2}", num2) + ":" + string.Format("{0:D2}", num3);
+		long minutes = time / 60;
+		long seconds = time % 60;
+		return string.Format("{0:D2}", hours) + ":" + string.Format("{0:D2}", minutes) + ":" + string.Format("{0:D2}", seconds);
 	}
 
 	public static string FormatTimeWithMinute(int time)
 	{
 		// Drops whole hours, so 3725 seconds gives "02:05".
 		time %= 3600;
-		int num = time / 60;
-		int num2 = time % 60;
-		return string.Format("{0:D2}", num) + ":" + string.Format("{0:D2}", num2);
+		int minutes = time / 60;
+		int seconds = time % 60;
+		return string.Format("{0:D2}", minutes) + ":" + string.Format("{0:D2}", seconds);
 	}
 
 	/// <summary>
@@ -65,12 +65,12 @@ public class Utils
 				num /= 10;
 			}
 			while (num > 0);
-			string text2 = string.Empty;
-			for (int num2 = text.Length - 1; num2 >= 0; num2--)
+			string reversed = string.Empty;
+			for (int i = text.Length - 1; i >= 0; i--)
 			{
-				text2 += text[num2];
+				reversed += text[i];
 			}
-			text = text2;
+			text = reversed;
 		}
 		else
 		{
@@ -107,11 +107,11 @@ public class Utils
 		}
 		// Expects the four "#"-separated 0–255 values that ColorToString writes; fewer parts
 		// throw.
-		string[] array = str.Split('#');
-		float r = float.Parse(array[0]) / 255f;
-		float g = float.Parse(array[1]) / 255f;
-		float b = float.Parse(array[2]) / 255f;
-		float a = float.Parse(array[3]) / 255f;
+		string[] parts = str.Split('#');
+		float r = float.Parse(parts[0]) / 255f;
+		float g = float.Parse(parts[1]) / 255f;
+		float b = float.Parse(parts[2]) / 255f;
+		float a = float.Parse(parts[3]) / 255f;
 		return new Color(r, g, b, a);
 	}
 }

@@ -23,7 +23,7 @@ public class Platform
 		Ads.ShowBanner();
 	}
 
-	public static void ShowAdmobIntertitial()
+	public static void ShowAdmobInterstitial()
 	{
 		Ads.ShowInterstitialAds();
 	}

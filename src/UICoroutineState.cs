@@ -7,12 +7,12 @@ using UnityEngine;
 /// </summary>
 public abstract class UICoroutineState : UIState
 {
-	public override void InternalEnter(UIState preState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects)
+	public override void InternalEnter(UIState preState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects)
 	{
-		Singleton<UIEventManager>.Instance.StartCoroutine(EnterCoroutine(preState, isBack, onStart, onFinsih, objects));
+		Singleton<UIEventManager>.Instance.StartCoroutine(EnterCoroutine(preState, isBack, onStart, onFinish, objects));
 	}
 
-	private IEnumerator EnterCoroutine(UIState preState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects)
+	private IEnumerator EnterCoroutine(UIState preState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects)
 	{
 		if (onStart != null)
 		{
@@ -31,18 +31,18 @@ public abstract class UICoroutineState : UIState
 		// Input stays off for one frame after Enter.
 		yield return null;
 		Enable = true;
-		if (onFinsih != null)
+		if (onFinish != null)
 		{
-			onFinsih();
+			onFinish();
 		}
 	}
 
-	public override void InternalExit(UIState nextState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects)
+	public override void InternalExit(UIState nextState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects)
 	{
-		Singleton<UIEventManager>.Instance.StartCoroutine(ExitCoroutine(nextState, isBack, onStart, onFinsih, objects));
+		Singleton<UIEventManager>.Instance.StartCoroutine(ExitCoroutine(nextState, isBack, onStart, onFinish, objects));
 	}
 
-	private IEnumerator ExitCoroutine(UIState nextState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects)
+	private IEnumerator ExitCoroutine(UIState nextState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects)
 	{
 		if (onStart != null)
 		{
@@ -56,9 +56,9 @@ public abstract class UICoroutineState : UIState
 		yield return new WaitForSeconds(animTime);
 		Exit(nextState, isBack, objects);
 		Enable = true;
-		if (onFinsih != null)
+		if (onFinish != null)
 		{
-			onFinsih();
+			onFinish();
 		}
 	}
 }

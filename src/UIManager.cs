@@ -68,7 +68,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener
 				gameTimes++;
 				// Every fourth game over shows an interstitial.
 				if (gameTimes % 4 == 0) {
-					Platform.ShowAdmobIntertitial();
+					Platform.ShowAdmobInterstitial();
 				}
 		}
 

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public abstract class UINormalState : UIState
 {
-	public override void InternalEnter(UIState preState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects)
+	public override void InternalEnter(UIState preState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects)
 	{
 		if (onStart != null)
 		{
@@ -22,13 +22,13 @@ public abstract class UINormalState : UIState
 		Enter(preState, isBack, objects);
 		Singleton<UIStateManager>.Instance.NotifyStateChange();
 		Enable = true;
-		if (onFinsih != null)
+		if (onFinish != null)
 		{
-			onFinsih();
+			onFinish();
 		}
 	}
 
-	public override void InternalExit(UIState nextState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects)
+	public override void InternalExit(UIState nextState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects)
 	{
 		if (onStart != null)
 		{
@@ -37,9 +37,9 @@ public abstract class UINormalState : UIState
 		Enable = false;
 		Exit(nextState, isBack, objects);
 		Enable = true;
-		if (onFinsih != null)
+		if (onFinish != null)
 		{
-			onFinsih();
+			onFinish();
 		}
 	}
 }

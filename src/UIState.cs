@@ -22,9 +22,9 @@ public abstract class UIState : MonoBehaviour, OnButtonClickListener
 	/// </summary>
 	public UIState PreState { get; set; }
 
-	public abstract void InternalEnter(UIState preState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects);
+	public abstract void InternalEnter(UIState preState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects);
 
-	public abstract void InternalExit(UIState nextState, bool isBack, Action onStart = null, Action onFinsih = null, params object[] objects);
+	public abstract void InternalExit(UIState nextState, bool isBack, Action onStart = null, Action onFinish = null, params object[] objects);
 
 	public abstract void Enter(UIState preState, bool isBack, params object[] objects);
 

@@ -8,8 +8,6 @@ public class ParticleSysSelfDisable : SelfDisable
 {
 	private ParticleSystem[] particleSysArray;
 
-	private Vector3 tempVector3;
-
 	private void Awake()
 	{
 		particleSysArray = transform.GetComponentsInChildren<ParticleSystem>();
@@ -43,7 +41,7 @@ public class ParticleSysSelfDisable : SelfDisable
 
 	public override void Update()
 	{
-		if ((!(Time.time - startTime > base.destoryTime)))
+		if (!(Time.time - startTime > destoryTime))
 		{
 			return;
 		}

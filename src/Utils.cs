@@ -77,7 +77,7 @@ public class Utils
 			text += '0';
 		}
 		text += ".";
-		num = (int)((x - (float)(int)x) * 10f);
+		num = (int)((x - (int)x) * 10f);
 		text += num;
 		return text;
 	}

@@ -167,12 +167,12 @@ public class GameHelper {
 		clickListener.buttonId = buttonId;
 	}
 	
-	public static void InitButtonClickListener(Transform go, int buttonId, OnButtonClickListener listener)
+	public static void InitButtonClickListener(Transform transform, int buttonId, OnButtonClickListener listener)
 	{
-		if (go == null) {
+		if (transform == null) {
 			return;
 		}
-		ButtonClickListener clickListener = go.GetComponent<ButtonClickListener> ();
+		ButtonClickListener clickListener = transform.GetComponent<ButtonClickListener> ();
 		if (clickListener == null) {
 			return;
 		}
